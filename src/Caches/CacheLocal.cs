@@ -2,7 +2,7 @@ using DataTransfer.DTO;
 using DataTransfer.Proxy;
 using Domain.entity;
 using Facilities.classes;
-using GRDataLink.DataLinkProxy;
+using static GRDataLink.DataLinkProxy;
 using System;
 using System.Collections.Generic;
 using System.Linq;

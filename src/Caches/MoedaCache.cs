@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using WebserviceClients;
+using Services = WebserviceClients.Services;
 using DataTransfer.DTO;
 using Facilities.classes;
 using Infra.TypeExtension;

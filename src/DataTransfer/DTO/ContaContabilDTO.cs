@@ -1,0 +1,8 @@
+namespace DataTransfer.DTO
+{
+    public class ContaContabilDTO
+    {
+        public int Id { get; set; }
+        public byte[] TimeStamp { get; set; }
+    }
+}

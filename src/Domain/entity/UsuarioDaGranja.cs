@@ -1,0 +1,7 @@
+namespace Domain.entity
+{
+    public class UsuarioDaGranja
+    {
+        public int IdUsuario { get; set; }
+    }
+}
