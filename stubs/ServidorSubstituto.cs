@@ -14,7 +14,6 @@ namespace Stubs
         private readonly string pasta;
         private readonly string sessao;
         private readonly HttpListener ouvinte = new HttpListener();
-        private Thread atendimento;
 
         public ServidorSubstituto(string pasta, int porta, string sessao)
         {
@@ -43,8 +42,7 @@ namespace Stubs
         public void Inicia()
         {
             ouvinte.Start();
-            atendimento = new Thread(Atende) { IsBackground = true };
-            atendimento.Start();
+            new Thread(Atende) { IsBackground = true }.Start();
         }
 
         public void Para()

@@ -8,7 +8,8 @@ namespace WebserviceClients
     /// <summary>
     /// The HTTP part shared by the REST client and the services: the server's address comes from
     /// the app setting EnderecoDoServidor, the session goes in the SessionId header and the answer
-    /// is UTF-8 JSON. An error status throws the WebException of the HTTP client.
+    /// is UTF-8 JSON. An error status throws the WebException of the HTTP client. With no
+    /// arguments it is a GET (the REST client); with arguments, a POST of them as JSON (the services).
     /// </summary>
     internal static class ClienteHttp
     {
