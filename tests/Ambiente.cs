@@ -4,6 +4,8 @@ using Stubs;
 using System;
 using System.Configuration;
 using System.IO;
+using System.Net;
+using Xunit;
 
 namespace Facilities.Tests
 {
@@ -65,6 +67,19 @@ namespace Facilities.Tests
         public static void Remove(string caminho)
         {
             File.Delete(Path.Combine(pasta, caminho + ".json"));
+        }
+
+        /// <summary>
+        /// Loads the cache with nothing served at that path, which throws, then serves the json and
+        /// loads again; the version then tells whether that second load ran.
+        /// </summary>
+        public static int VersaoAposUmaCargaQueFalhou(CacheBase cache, string caminho, string json)
+        {
+            Remove(caminho);
+            Assert.Throws<WebException>(() => cache.Carrega());
+            Grava(caminho, json);
+            cache.Carrega();
+            return cache.Versao;
         }
 
         public void Dispose()

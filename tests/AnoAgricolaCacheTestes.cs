@@ -35,6 +35,9 @@ namespace Facilities.Tests
             Assert.Null(cache.Consulta(new DateTime(2030, 1, 1)));
             Assert.Null(cache.Consulta(99));
             Assert.Null(cache.Consulta((int?)null));
+
+            Assert.Equal(9, Ambiente.VersaoAposUmaCargaQueFalhou(cache, "PlanejamentoAgricolaAPI/AnosAgricolas", TresAnos.Replace("[1]}]", "[9]}]")));
+            Assert.Equal(12, cache.Consulta(12).Id);
         }
 
         [Fact]

@@ -30,6 +30,9 @@ namespace Facilities.Tests
             Assert.Equal(1, cache.ConsultaEmpresaPeloCnpjCpf("12.345.678/0001-90").Id);
             Assert.Equal(new[] { 1, 3 }, cache.ListaEmpresasAtivasPeloCnpjCpf("12.345.678/0001-90").Select(e => e.Id));
             Assert.Equal(new[] { 1, 4 }, cache.ListaEmpresasDistintasAtivas().Select(e => e.Id).OrderBy(id => id));
+
+            Assert.Equal(9, Ambiente.VersaoAposUmaCargaQueFalhou(cache, "AdministracaoAPI/Empresas", "[{'Id':5,'Ativa':true,'RazaoSocial':'Nova','CnpjCpf':'1','TimeStamp':[9]}]"));
+            Assert.Equal("Nova", cache.Consulta(5).RazaoSocial);
         }
 
         [Fact]

@@ -24,6 +24,9 @@ namespace Facilities.Tests
             Assert.Null(Cache.GrupoDeEstoqueCache.Consulta(2).ContaDeOrcamento);
             Assert.Equal(new[] { "Adubos", "Sementes" }, Cache.GrupoDeEstoqueCache.GruposAtivos.Select(g => g.Nome));
             Assert.Null(Cache.GrupoDeEstoqueCache.Consulta((int?)null));
+
+            Assert.Equal(9, Ambiente.VersaoAposUmaCargaQueFalhou(Cache.GrupoDeEstoqueCache, "EstoquesAPI/GruposDeEstoque", "[{'Id':4,'Nome':'Novo','Ativo':true,'TimeStamp':[9]}]"));
+            Assert.Equal("Novo", Cache.GrupoDeEstoqueCache.Consulta(4).Nome);
         }
     }
 }

@@ -21,6 +21,9 @@ namespace Facilities.Tests
             Assert.Equal(new[] { "Armazém A", "Silo B" }, Cache.LocalDeArmazenagemCache.Locais.Select(l => l.Nome));
             Assert.Equal(new[] { 1 }, Cache.LocalDeArmazenagemCache.LocaisPermitidos.Select(l => l.Id));
             Assert.Equal("Outra empresa", Cache.LocalDeArmazenagemCache.Consulta(3).Nome);
+
+            Assert.Equal(9, Ambiente.VersaoAposUmaCargaQueFalhou(Cache.LocalDeArmazenagemCache, "Estoques/ListaLocaisDeArmazenagem", "[{'Id':4,'Nome':'Novo','IdEmpresa':1,'IdsUsuariosAutorizados':[],'TimeStamp':[9]}]"));
+            Assert.Equal("Novo", Cache.LocalDeArmazenagemCache.Consulta(4).Nome);
         }
     }
 }

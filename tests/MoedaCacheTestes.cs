@@ -20,6 +20,9 @@ namespace Facilities.Tests
             Assert.Equal(new[] { 1, 4 }, Cache.MoedaCache.MoedasAtivas.Select(m => m.Id));
             Assert.Equal(5.43m, Cache.MoedaCache.Consulta(4).ValorDaUltimaCotacaoVenda);
             Assert.Null(Cache.MoedaCache.Consulta(9));
+
+            Assert.Equal(9, Ambiente.VersaoAposUmaCargaQueFalhou(Cache.MoedaCache, "Financeiro3/ListaMoedas", "[{'Id':1,'TimeStamp':[9]}]"));
+            Assert.Equal(new[] { 1 }, Cache.MoedaCache.MoedasAtivas.Select(m => m.Id));
         }
 
         [Fact]

@@ -22,6 +22,9 @@ namespace Facilities.Tests
             Assert.Equal(1234.56m, cache.ValorDeParametroAsDecimal("DECIMAL"));
             Assert.Equal(new DateTime(2026, 12, 13), cache.ValorDeParametroAsDateTime("DATA"));
             Assert.True(cache.ValorDeParametroAsBool("LOGICO"));
+
+            Assert.Equal(65536, Ambiente.VersaoAposUmaCargaQueFalhou(cache, "Administracao/ListaParametrosDeSistema", "[{'Nome':'INTEIRO','Valor':'43','TimeStamp':[1,0,0]}]"));
+            Assert.Equal(43, cache.ValorDeParametroAsInt("INTEIRO"));
         }
 
         [Fact]

@@ -27,6 +27,10 @@ namespace Facilities.Tests
             Assert.Null(cache.Consulta(""));
             Assert.Equal(new[] { "KG", "SC60", "TON" }, cache.UnidadesAtivasCompativeis(new ItemDeEstoqueDTO() { IdUnidade = 2 }).Select(u => u.Abreviatura));
             Assert.Equal(4, cache.UnidadesAtivasCompativeis(null).Count);
+            Assert.Equal(new[] { "KG", "SC60", "TON" }, cache.UnidadesAtivasCompativeis(new ItemDeEstoqueDTO() { IdUnidade = 1 }).Select(u => u.Abreviatura));
+
+            Assert.Equal(9, Ambiente.VersaoAposUmaCargaQueFalhou(cache, "EstoquesAPI/UnidadesDeMedida", "[{'Id':6,'Abreviatura':'M3','IsAtiva':true,'TimeStamp':[9]}]"));
+            Assert.Equal("M3", cache.Consulta(6).Abreviatura);
         }
     }
 }

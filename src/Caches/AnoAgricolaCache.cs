@@ -78,36 +78,42 @@ namespace Facilities.Caches
 
             carregando = true;
 
-            List<AnoAgricolaDTO> dtos = DataLinkProxy.DataLink.ListaAnosAgricolas();
+            try
+            {
+                List<AnoAgricolaDTO> dtos = DataLinkProxy.DataLink.ListaAnosAgricolas();
 
-            // Reuses the objects already held so references stay valid after a reload.
-            anosAgricolasDic = anosAgricolas == null
-                ? new Dictionary<int, AnoAgricolaDTO>()
-                : anosAgricolas.ToDictionary(e => e.Id);
+                // Reuses the objects already held so references stay valid after a reload.
+                anosAgricolasDic = anosAgricolas == null
+                    ? new Dictionary<int, AnoAgricolaDTO>()
+                    : anosAgricolas.ToDictionary(e => e.Id);
 
-            anosAgricolas = anosAgricolas ?? new List<AnoAgricolaDTO>();
-            anosAgricolas.Clear();
-            foreach (AnoAgricolaDTO dto in dtos)
-                if (!anosAgricolasDic.ContainsKey(dto.Id))
-                {
-                    anosAgricolasDic.Add(dto.Id, dto);
-                    anosAgricolas.Add(dto);
-                }
-                else
-                {
-                    AnoAgricolaDTO objExistente = anosAgricolasDic[dto.Id];
-                    anosAgricolas.Add(objExistente);
+                anosAgricolas = anosAgricolas ?? new List<AnoAgricolaDTO>();
+                anosAgricolas.Clear();
+                foreach (AnoAgricolaDTO dto in dtos)
+                    if (!anosAgricolasDic.ContainsKey(dto.Id))
+                    {
+                        anosAgricolasDic.Add(dto.Id, dto);
+                        anosAgricolas.Add(dto);
+                    }
+                    else
+                    {
+                        AnoAgricolaDTO objExistente = anosAgricolasDic[dto.Id];
+                        anosAgricolas.Add(objExistente);
 
-                    // Copies only when timestamps differ.
-                    bool iguais = objExistente.TimeStamp.SequenceEqual(dto.TimeStamp);
-                    if (!iguais)
-                        AnoAgricolaDTO.Copia(dto, objExistente);
-                }
+                        // Copies only when timestamps differ.
+                        bool iguais = objExistente.TimeStamp.SequenceEqual(dto.TimeStamp);
+                        if (!iguais)
+                            AnoAgricolaDTO.Copia(dto, objExistente);
+                    }
 
-            // The dictionary is not rebuilt here, so years removed at the source stay findable by
-            // Id until a new instance.
-            CalculaVersao();
-            carregando = false;
+                // Rebuilt from the refilled list so years removed at the source drop out of the index.
+                anosAgricolasDic = anosAgricolas.ToDictionary(e => e.Id);
+                CalculaVersao();
+            }
+            finally
+            {
+                carregando = false;
+            }
         }
 
         public override void CalculaVersao()

@@ -1450,11 +1450,11 @@ namespace Facilities.Caches
                     return ordensDeComprasDeServicosAgricolas;
                 }
 
-                // The field is assigned before Denormaliza runs. If Denormaliza throws, the
-                // instance it was working on is already cached and is returned by later reads
-                // without being processed again.
-                ordensDeComprasDeServicosAgricolas = Rest.RestClient.Get<OrdensDeComprasDTO>("ComprasAPI/OrdensDeCompras/OrdensComprasDeServicosAgricolas");
-                ordensDeComprasDeServicosAgricolas.Denormaliza();
+                // The field is assigned only after Denormaliza runs. If Denormaliza throws, the
+                // field stays null and the next read fetches again.
+                var ordens = Rest.RestClient.Get<OrdensDeComprasDTO>("ComprasAPI/OrdensDeCompras/OrdensComprasDeServicosAgricolas");
+                ordens.Denormaliza();
+                ordensDeComprasDeServicosAgricolas = ordens;
 
                 return ordensDeComprasDeServicosAgricolas;
             }

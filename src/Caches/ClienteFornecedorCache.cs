@@ -30,11 +30,17 @@ namespace Facilities.Caches
 
             carregando = true;
 
-            clientesFornecedores = RestClient.Get<List<ClienteFornecedorDTO>>("FinanceiroAPI/ClientesFornecedores");
-            clientesFornecedoresDic = clientesFornecedores.ToDictionary(c => c.Id);
+            try
+            {
+                clientesFornecedores = RestClient.Get<List<ClienteFornecedorDTO>>("FinanceiroAPI/ClientesFornecedores");
+                clientesFornecedoresDic = clientesFornecedores.ToDictionary(c => c.Id);
 
-            CalculaVersao();
-            carregando = false;
+                CalculaVersao();
+            }
+            finally
+            {
+                carregando = false;
+            }
         }
 
         public override void CalculaVersao()

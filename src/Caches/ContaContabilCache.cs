@@ -21,11 +21,17 @@ namespace Facilities.Caches
 
             carregando = true;
 
-            contas = RestClient.Get<List<ContaContabilDTO>>("ContabilidadeGerencialAPI/ContasContabeis");
-            contasDic = contas.ToDictionary(c => c.Id);
+            try
+            {
+                contas = RestClient.Get<List<ContaContabilDTO>>("ContabilidadeGerencialAPI/ContasContabeis");
+                contasDic = contas.ToDictionary(c => c.Id);
 
-            CalculaVersao();
-            carregando = false;
+                CalculaVersao();
+            }
+            finally
+            {
+                carregando = false;
+            }
         }
 
         public override void CalculaVersao()

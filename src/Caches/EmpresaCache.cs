@@ -109,56 +109,64 @@ namespace Facilities.Caches
             // Indica que está carregando
             carregando = true;
 
-            // Pega a lista de empresas direto do banco de dados
-            List<EmpresaDTO> empresasAux = DataLinkProxy.DataLink.ListaEmpresas();
-
-            // Cria o dicionário de empresas existente na memória de acordo com a lista de empresas existente na memória
-            empresasDic = empresas == null ?
-                new Dictionary<int, EmpresaDTO>() :
-                empresas.ToDictionary(e => e.Id);
-
-            // Se a nova lista de empresas ainda está nula, cria a lista de empresas
-            empresas = empresas ?? new List<EmpresaDTO>();
-
-            // Limpa a lista de empresas para ser populada com os registros atualmente disponíveis
-            empresas.Clear();
-
-            // Percorre a nova lista de empresas
-            foreach (EmpresaDTO novaEmpresa in empresasAux)
+            try
             {
-                // Se a empresa dessa posição não está no dicionário de empresas na memória
-                if (!empresasDic.ContainsKey(novaEmpresa.Id))
+                // Pega a lista de empresas direto do banco de dados
+                List<EmpresaDTO> empresasAux = DataLinkProxy.DataLink.ListaEmpresas();
+
+                // Cria o dicionário de empresas existente na memória de acordo com a lista de empresas existente na memória
+                empresasDic = empresas == null ?
+                    new Dictionary<int, EmpresaDTO>() :
+                    empresas.ToDictionary(e => e.Id);
+
+                // Se a nova lista de empresas ainda está nula, cria a lista de empresas
+                empresas = empresas ?? new List<EmpresaDTO>();
+
+                // Limpa a lista de empresas para ser populada com os registros atualmente disponíveis
+                empresas.Clear();
+
+                // Percorre a nova lista de empresas
+                foreach (EmpresaDTO novaEmpresa in empresasAux)
                 {
-                    // Adiciona a empresa no dicionário de empresas na memória
-                    empresasDic.Add(novaEmpresa.Id, novaEmpresa);
-
-                    // Adiciona a empresa na lista de empresas atual
-                    empresas.Add(novaEmpresa);
-                }
-                // Se a empresa já está no dicionário de empresas na memória
-                else
-                {
-                    // Pega a empresa dessa posição do dicionário de empresas na memória
-                    EmpresaDTO empresaExistente = empresasDic[novaEmpresa.Id];
-
-                    // Adiciona a empresa que está no dicionário de empresas na memória na lista de empresas atual
-                    empresas.Add(empresaExistente);
-
-                    // Se o timestamp da empresa atual é diferente do timestamp da empresa na memória, copia os dados da empresa atual para a empresa na memória
-                    if (!empresaExistente.TimeStamp.SequenceEqual(novaEmpresa.TimeStamp))
+                    // Se a empresa dessa posição não está no dicionário de empresas na memória
+                    if (!empresasDic.ContainsKey(novaEmpresa.Id))
                     {
-                        // Copies into the existing instance instead of replacing it, so references
-                        // already handed out to callers pick up the new data.
-                        EmpresaDTO.Copia(novaEmpresa, empresaExistente);
+                        // Adiciona a empresa no dicionário de empresas na memória
+                        empresasDic.Add(novaEmpresa.Id, novaEmpresa);
+
+                        // Adiciona a empresa na lista de empresas atual
+                        empresas.Add(novaEmpresa);
+                    }
+                    // Se a empresa já está no dicionário de empresas na memória
+                    else
+                    {
+                        // Pega a empresa dessa posição do dicionário de empresas na memória
+                        EmpresaDTO empresaExistente = empresasDic[novaEmpresa.Id];
+
+                        // Adiciona a empresa que está no dicionário de empresas na memória na lista de empresas atual
+                        empresas.Add(empresaExistente);
+
+                        // Se o timestamp da empresa atual é diferente do timestamp da empresa na memória, copia os dados da empresa atual para a empresa na memória
+                        if (!empresaExistente.TimeStamp.SequenceEqual(novaEmpresa.TimeStamp))
+                        {
+                            // Copies into the existing instance instead of replacing it, so references
+                            // already handed out to callers pick up the new data.
+                            EmpresaDTO.Copia(novaEmpresa, empresaExistente);
+                        }
                     }
                 }
+
+                // Recria o dicionário a partir da lista, sem as empresas que saíram do banco de dados
+                empresasDic = empresas.ToDictionary(e => e.Id);
+
+                // Calcula a versão do cache
+                CalculaVersao();
             }
-
-            // Calcula a versão do cache
-            CalculaVersao();
-
-            // Indica que não está carregando mais
-            carregando = false;
+            finally
+            {
+                // Indica que não está carregando mais, mesmo quando a carga falha
+                carregando = false;
+            }
         }
 
         /// <summary>
@@ -220,8 +228,7 @@ namespace Facilities.Caches
             // Se não achou a empresa na memória, retorna nulo
             if (!empresasDic.ContainsKey(id))
             {
-                // After a load the dictionary holds every id from the database, plus any ids that
-                // were only in the previous memory snapshot.
+                // After a load the dictionary holds exactly the ids from the database.
                 return null;
             }
 

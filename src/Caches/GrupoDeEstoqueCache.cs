@@ -48,41 +48,47 @@ namespace Facilities.Caches
 
             carregando = true;
 
-            // Loads through the data link rather than a web service session.
-            var resp = GRDataLink.DataLinkProxy.DataLink.ListaGruposDeEstoque();
-
-            gruposDic = grupos == null ? new Dictionary<int, GrupoDeEstoqueDTO>() : grupos.ToDictionary(e => e.Id);
-
-            grupos = grupos ?? new List<GrupoDeEstoqueDTO>();
-            grupos.Clear();
-
-            foreach (var item in resp)
+            try
             {
-                if (!gruposDic.ContainsKey(item.Id))
+                // Loads through the data link rather than a web service session.
+                var resp = GRDataLink.DataLinkProxy.DataLink.ListaGruposDeEstoque();
+
+                gruposDic = grupos == null ? new Dictionary<int, GrupoDeEstoqueDTO>() : grupos.ToDictionary(e => e.Id);
+
+                grupos = grupos ?? new List<GrupoDeEstoqueDTO>();
+                grupos.Clear();
+
+                foreach (var item in resp)
                 {
-                    gruposDic.Add(item.Id, item);
-                    grupos.Add(item);
+                    if (!gruposDic.ContainsKey(item.Id))
+                    {
+                        gruposDic.Add(item.Id, item);
+                        grupos.Add(item);
                     
-                    // Accounts are resolved for new groups and again for existing ones below, so a
-                    // changed account id takes effect on reload.
-                    carregaObjetosRelacionados(item);
-                }
-                else
-                {
-                    var itemCache = gruposDic[item.Id];
-                    grupos.Add(itemCache);
-                    if (!itemCache.TimeStamp.SequenceEqual(item.TimeStamp))
-                        GrupoDeEstoqueDTO.Copia(item, itemCache);
+                        // Accounts are resolved for new groups and again for existing ones below, so a
+                        // changed account id takes effect on reload.
+                        carregaObjetosRelacionados(item);
+                    }
+                    else
+                    {
+                        var itemCache = gruposDic[item.Id];
+                        grupos.Add(itemCache);
+                        if (!itemCache.TimeStamp.SequenceEqual(item.TimeStamp))
+                            GrupoDeEstoqueDTO.Copia(item, itemCache);
 
-                    // Runs even when the timestamp is unchanged, so account objects follow the
-                    // current account cache.
-                    carregaObjetosRelacionados(itemCache);
+                        // Runs even when the timestamp is unchanged, so account objects follow the
+                        // current account cache.
+                        carregaObjetosRelacionados(itemCache);
+                    }
                 }
+
+                gruposDic = grupos.ToDictionary(e => e.Id);
+                CalculaVersao();
             }
-
-            CalculaVersao();
-
-            carregando = false;
+            finally
+            {
+                carregando = false;
+            }
         }
 
         public override void CalculaVersao()

@@ -87,39 +87,45 @@ namespace Facilities.Caches
 
             carregando = true;
 
-            // Sorted by name so the refilled list keeps that order.
-            List<LocalDeArmazenagemDTO> dtos = Estoques.ListaLocaisDeArmazenagem(Login.SessionId)
-                .OrderBy(l => l.Nome)
-                .ToList();
+            try
+            {
+                // Sorted by name so the refilled list keeps that order.
+                List<LocalDeArmazenagemDTO> dtos = Estoques.ListaLocaisDeArmazenagem(Login.SessionId)
+                    .OrderBy(l => l.Nome)
+                    .ToList();
 
-            // Existing objects are indexed by Id so a reload updates them in place.
-            locaisDic = locais == null 
-                ? new Dictionary<int, LocalDeArmazenagemDTO>()
-                : locais.ToDictionary(l => l.Id);
+                // Existing objects are indexed by Id so a reload updates them in place.
+                locaisDic = locais == null 
+                    ? new Dictionary<int, LocalDeArmazenagemDTO>()
+                    : locais.ToDictionary(l => l.Id);
 
-            locais = locais ?? new List<LocalDeArmazenagemDTO>();
-            locais.Clear();
-            foreach (LocalDeArmazenagemDTO dto in dtos)
-                if (!locaisDic.ContainsKey(dto.Id))
-                {
-                    locaisDic.Add(dto.Id, dto);
-                    locais.Add(dto);
-                }
-                else 
-                {
-                    LocalDeArmazenagemDTO objExistente = locaisDic[dto.Id];
-                    locais.Add(objExistente);
+                locais = locais ?? new List<LocalDeArmazenagemDTO>();
+                locais.Clear();
+                foreach (LocalDeArmazenagemDTO dto in dtos)
+                    if (!locaisDic.ContainsKey(dto.Id))
+                    {
+                        locaisDic.Add(dto.Id, dto);
+                        locais.Add(dto);
+                    }
+                    else 
+                    {
+                        LocalDeArmazenagemDTO objExistente = locaisDic[dto.Id];
+                        locais.Add(objExistente);
 
-                    // Na atualização do cache eu preciso do método Copia diretamente dos DTOs
-                    // Assim estou trazendo todas as informações do DTO e não apenas parte delas.
-                    LocalDeArmazenagemDTO.Copia(dto, objExistente);
-                }
+                        // Na atualização do cache eu preciso do método Copia diretamente dos DTOs
+                        // Assim estou trazendo todas as informações do DTO e não apenas parte delas.
+                        LocalDeArmazenagemDTO.Copia(dto, objExistente);
+                    }
             
-            // Rebuilding from the new list drops locations no longer returned by the service.
-            locaisDic = locais.ToDictionary(u => u.Id);
+                // Rebuilding from the new list drops locations no longer returned by the service.
+                locaisDic = locais.ToDictionary(u => u.Id);
 
-            CalculaVersao();
-            carregando = false;
+                CalculaVersao();
+            }
+            finally
+            {
+                carregando = false;
+            }
         }
 
         public override void CalculaVersao()

@@ -54,38 +54,44 @@ namespace Facilities.Caches
 
             carregando = true;
 
-            List<MoedaDTO> resp = Services.Financeiro3.ListaMoedas(Login.SessionId);
-
-            // Indexes the previous list by id so entries already handed out are refreshed in place
-            // rather than replaced.
-            moedasDic = moedas == null ? new Dictionary<int, MoedaDTO>() : moedas.ToDictionary(e => e.Id);
-
-            moedas = moedas ?? new List<MoedaDTO>();
-            // Cleared and refilled in server order; a currency no longer returned drops from the
-            // list but its old key stays in the dictionary, so Consulta can still find it.
-            moedas.Clear();
-
-            foreach (MoedaDTO item in resp)
+            try
             {
-                if (!moedasDic.ContainsKey(item.Id))
+                List<MoedaDTO> resp = Services.Financeiro3.ListaMoedas(Login.SessionId);
+
+                // Indexes the previous list by id so entries already handed out are refreshed in place
+                // rather than replaced.
+                moedasDic = moedas == null ? new Dictionary<int, MoedaDTO>() : moedas.ToDictionary(e => e.Id);
+
+                moedas = moedas ?? new List<MoedaDTO>();
+                // Cleared and refilled in server order; the dictionary is then rebuilt from it, so a
+                // currency no longer returned drops from both.
+                moedas.Clear();
+
+                foreach (MoedaDTO item in resp)
                 {
-                    moedasDic.Add(item.Id, item);
-                    moedas.Add(item);
+                    if (!moedasDic.ContainsKey(item.Id))
+                    {
+                        moedasDic.Add(item.Id, item);
+                        moedas.Add(item);
+                    }
+                    else
+                    {
+                        MoedaDTO moeda = moedasDic[item.Id];
+                        moedas.Add(moeda);
+                        // Copies only when the timestamp bytes differ, so unchanged entries are left
+                        // alone.
+                        if (!moeda.TimeStamp.SequenceEqual(item.TimeStamp))
+                            MoedaDTO.Copy(item, moeda);
+                    }
                 }
-                else
-                {
-                    MoedaDTO moeda = moedasDic[item.Id];
-                    moedas.Add(moeda);
-                    // Copies only when the timestamp bytes differ, so unchanged entries are left
-                    // alone.
-                    if (!moeda.TimeStamp.SequenceEqual(item.TimeStamp))
-                        MoedaDTO.Copy(item, moeda);
-                }
+
+                moedasDic = moedas.ToDictionary(e => e.Id);
+                CalculaVersao();
             }
-
-            CalculaVersao();
-
-            carregando = false;
+            finally
+            {
+                carregando = false;
+            }
         }
         
         public override void CalculaVersao()

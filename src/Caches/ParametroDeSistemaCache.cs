@@ -124,35 +124,41 @@ namespace Facilities.Caches
 
             carregando = true;
 
-            List<ParametroDeSistemaDTO> resp = Services.Administracao.ListaParametrosDeSistema(Login.SessionId).ToList();
-
-            // Keyed by Nome; duplicate names in the previous list would make ToDictionary throw.
-            parametrosDic = parametros == null ? new Dictionary<string, ParametroDeSistemaDTO>() : parametros.ToDictionary(e => e.Nome);
-
-            parametros = parametros ?? new List<ParametroDeSistemaDTO>();
-            parametros.Clear();
-            
-            foreach (ParametroDeSistemaDTO item in resp)
+            try
             {
-                if (!parametrosDic.ContainsKey(item.Nome))
+                List<ParametroDeSistemaDTO> resp = Services.Administracao.ListaParametrosDeSistema(Login.SessionId).ToList();
+
+                // Keyed by Nome; duplicate names in the previous list would make ToDictionary throw.
+                parametrosDic = parametros == null ? new Dictionary<string, ParametroDeSistemaDTO>() : parametros.ToDictionary(e => e.Nome);
+
+                parametros = parametros ?? new List<ParametroDeSistemaDTO>();
+                parametros.Clear();
+            
+                foreach (ParametroDeSistemaDTO item in resp)
                 {
-                    parametrosDic.Add(item.Nome, item);
-                    parametros.Add(item);
+                    if (!parametrosDic.ContainsKey(item.Nome))
+                    {
+                        parametrosDic.Add(item.Nome, item);
+                        parametros.Add(item);
+                    }
+                    else
+                    {
+                        // This local shadows the field, hence the explicit this.parametros on the next
+                        // line.
+                        ParametroDeSistemaDTO parametros = parametrosDic[item.Nome];
+                        this.parametros.Add(parametros);
+                        if (!parametros.TimeStamp.SequenceEqual(item.TimeStamp))
+                            ParametroDeSistemaDTO.Copia(item, parametros);
+                    }
                 }
-                else
-                {
-                    // This local shadows the field, hence the explicit this.parametros on the next
-                    // line.
-                    ParametroDeSistemaDTO parametros = parametrosDic[item.Nome];
-                    this.parametros.Add(parametros);
-                    if (!parametros.TimeStamp.SequenceEqual(item.TimeStamp))
-                        ParametroDeSistemaDTO.Copia(item, parametros);
-                }
+
+                parametrosDic = parametros.ToDictionary(e => e.Nome);
+                CalculaVersao();
             }
-
-            CalculaVersao();
-
-            carregando = false;
+            finally
+            {
+                carregando = false;
+            }
         }
         
         public override void CalculaVersao()

@@ -73,51 +73,57 @@ namespace Facilities.Caches
 
             carregando = true;
 
-            List<UnidadeDeMedidaDTO> dtos = RestClient.Get<List<UnidadeDeMedidaDTO>>("EstoquesAPI/UnidadesDeMedida");
+            try
+            {
+                List<UnidadeDeMedidaDTO> dtos = RestClient.Get<List<UnidadeDeMedidaDTO>>("EstoquesAPI/UnidadesDeMedida");
 
-            // Indexes the objects already held by Id so a reload reuses them instead of replacing
-            // them with new instances.
-            unidadesDic = unidades == null
-                ? new Dictionary<int, UnidadeDeMedidaDTO>()
-                : unidades.ToDictionary(e => e.Id);
+                // Indexes the objects already held by Id so a reload reuses them instead of replacing
+                // them with new instances.
+                unidadesDic = unidades == null
+                    ? new Dictionary<int, UnidadeDeMedidaDTO>()
+                    : unidades.ToDictionary(e => e.Id);
 
-            unidades = unidades ?? new List<UnidadeDeMedidaDTO>();
-            // The same list instance is cleared and refilled, so callers holding it see the new
-            // contents.
-            unidades.Clear();
-            foreach (UnidadeDeMedidaDTO dto in dtos)
-                if (!unidadesDic.ContainsKey(dto.Id))
-                {
-                    unidadesDic.Add(dto.Id, dto);
-                    unidades.Add(dto);
-                }
-                else
-                {
-                    UnidadeDeMedidaDTO objExistente = unidadesDic[dto.Id];
-                    unidades.Add(objExistente);
+                unidades = unidades ?? new List<UnidadeDeMedidaDTO>();
+                // The same list instance is cleared and refilled, so callers holding it see the new
+                // contents.
+                unidades.Clear();
+                foreach (UnidadeDeMedidaDTO dto in dtos)
+                    if (!unidadesDic.ContainsKey(dto.Id))
+                    {
+                        unidadesDic.Add(dto.Id, dto);
+                        unidades.Add(dto);
+                    }
+                    else
+                    {
+                        UnidadeDeMedidaDTO objExistente = unidadesDic[dto.Id];
+                        unidades.Add(objExistente);
 
-                    // Copies only when the timestamps differ; an unchanged row keeps its object
-                    // untouched.
-                    bool iguais = objExistente.TimeStamp.SequenceEqual(dto.TimeStamp);
+                        // Copies only when the timestamps differ; an unchanged row keeps its object
+                        // untouched.
+                        bool iguais = objExistente.TimeStamp.SequenceEqual(dto.TimeStamp);
 
-                    if (!iguais)
-                        UnidadeDeMedidaDTO.Copia(dto, objExistente);
-                }
+                        if (!iguais)
+                            UnidadeDeMedidaDTO.Copia(dto, objExistente);
+                    }
 
-            // Rebuilt from the refilled list so units missing from the service response drop out
-            // of the index.
-            unidadesDic = unidades.ToDictionary(u => u.Id);
-            // Links each derived unit to its basic unit object; a basic Id not in the list leaves
-            // UnidadeBasica unchanged.
-            foreach (UnidadeDeMedidaDTO unidade in unidades)
-                if (unidade.IdUnidadeBasica.HasValue)
-                    if (unidadesDic.ContainsKey(unidade.IdUnidadeBasica.Value))
-                        unidade.UnidadeBasica = unidadesDic[unidade.IdUnidadeBasica.Value];
+                // Rebuilt from the refilled list so units missing from the service response drop out
+                // of the index.
+                unidadesDic = unidades.ToDictionary(u => u.Id);
+                // Links each derived unit to its basic unit object; a basic Id not in the list leaves
+                // UnidadeBasica unchanged.
+                foreach (UnidadeDeMedidaDTO unidade in unidades)
+                    if (unidade.IdUnidadeBasica.HasValue)
+                        if (unidadesDic.ContainsKey(unidade.IdUnidadeBasica.Value))
+                            unidade.UnidadeBasica = unidadesDic[unidade.IdUnidadeBasica.Value];
 
-            // The version is computed before the flag is cleared, so waiting readers see a
-            // matching version.
-            CalculaVersao();
-            carregando = false;
+                // The version is computed before the flag is cleared, so waiting readers see a
+                // matching version.
+                CalculaVersao();
+            }
+            finally
+            {
+                carregando = false;
+            }
         }
 
         public override void CalculaVersao()
@@ -194,8 +200,8 @@ namespace Facilities.Caches
 
         public List<UnidadeDeMedidaDTO> UnidadesAtivasCompativeis(ItemDeEstoqueDTO itemDeEstoque)
         {
-            // Null item or unknown unit gives a null basic Id; comparisons against null then only
-            // match units that also lack a basic unit.
+            // Null item, unknown unit or a basic unit gives a null basic Id, which then matches
+            // no unit.
             int? idUnidadeBasicaDoItem = Consulta(itemDeEstoque?.IdUnidade)?.IdUnidadeBasica;
 
             return Cache.UnidadeDeMedidaCache.Unidades
@@ -209,7 +215,7 @@ namespace Facilities.Caches
                     return (itemDeEstoque == null)
                         || (u.Id == itemDeEstoque.IdUnidade)
                         || (u.IdUnidadeBasica == itemDeEstoque.IdUnidade)
-                        || (u.IdUnidadeBasica == idUnidadeBasicaDoItem)
+                        || (idUnidadeBasicaDoItem.HasValue && u.IdUnidadeBasica == idUnidadeBasicaDoItem)
                         || (u.Id == idUnidadeBasicaDoItem);
                 })
                 .OrderBy(u => u.Abreviatura)

@@ -21,11 +21,17 @@ namespace Facilities.Caches
 
             carregando = true;
 
-            unidades = RestClient.Get<List<UnidadeDeNegocioDTO>>("AdministracaoAPI/UnidadesDeNegocio");
-            unidadesDic = unidades.ToDictionary(u => u.Id);
+            try
+            {
+                unidades = RestClient.Get<List<UnidadeDeNegocioDTO>>("AdministracaoAPI/UnidadesDeNegocio");
+                unidadesDic = unidades.ToDictionary(u => u.Id);
 
-            CalculaVersao();
-            carregando = false;
+                CalculaVersao();
+            }
+            finally
+            {
+                carregando = false;
+            }
         }
 
         public override void CalculaVersao()
